@@ -18,11 +18,10 @@ public class damageTake : MonoBehaviour {
 
     public GameObject holderPT;
     public Text textPT;
+    private float timer = float.MaxValue;
 
     public void TakeDmg(int amount)
     {
-        float timer = Time.time + 20f;
-
         // A negative amount heals; health is capped at maxLife but can go below zero.
         currentLife -= amount;
         if (currentLife >= maxLife)
@@ -31,14 +30,10 @@ public class damageTake : MonoBehaviour {
         }
         if (currentLife <= 0)
         {
+            // GameOver loads 20 seconds after health first reaches zero.
+            timer = System.Math.Min(timer, Time.time + 20f);
             holderPT.gameObject.SetActive(true);
             textPT.text = point.ToString();
-            // timer is 20 seconds after the current time within this same call, so this check
-            // never passes and GameOver is never loaded from here.
-            if (Time.time >= timer)
-            {
-                SceneManager.LoadScene("GameOver");
-            }
         }
         
     }
@@ -85,8 +80,7 @@ public class damageTake : MonoBehaviour {
         }
         if(other.gameObject.tag == "Astronot")
         {
-            // Adds directly, skipping the floor and the 10000 check in TakePoint.
-            point += 100;
+            TakePoint(100);
             Destroy(other.gameObject);
         }
     }
@@ -95,5 +89,9 @@ public class damageTake : MonoBehaviour {
         // Bar width in units equals health, so full health is 150 wide.
         healthBar.sizeDelta = new Vector2(currentLife, healthBar.sizeDelta.y);
         pointBar.GetComponent<Text>().text = point.ToString();
+        if (Time.time >= timer)
+        {
+            SceneManager.LoadScene("GameOver");
+        }
     }
 }
