@@ -11,16 +11,14 @@ public class MovingAround : MonoBehaviour
     {
         if (Input.GetKey(KeyCode.LeftArrow))
         {
-            Vector3 stock = pivot.position;
             // Rotation is in degrees per second, scaled by frame time; left is positive
             // (counter-clockwise).
-            transform.RotateAround(stock, Vector3.forward, speed * Time.deltaTime);
+            transform.RotateAround(pivot.position, Vector3.forward, speed * Time.deltaTime);
 
         }
         if (Input.GetKey(KeyCode.RightArrow))
         {
-            Vector3 stock = pivot.position;
-            transform.RotateAround(stock, Vector3.forward, -speed * Time.deltaTime);
+            transform.RotateAround(pivot.position, Vector3.forward, -speed * Time.deltaTime);
         }
     }
 }
