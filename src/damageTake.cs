@@ -32,7 +32,7 @@ public class damageTake : MonoBehaviour {
         {
             // GameOver loads 20 seconds after health first reaches zero.
             timer = System.Math.Min(timer, Time.time + 20f);
-            holderPT.gameObject.SetActive(true);
+            holderPT.SetActive(true);
             textPT.text = point.ToString();
         }
         
@@ -88,7 +88,7 @@ public class damageTake : MonoBehaviour {
     {
         // Bar width in units equals health, so full health is 150 wide.
         healthBar.sizeDelta = new Vector2(currentLife, healthBar.sizeDelta.y);
-        pointBar.GetComponent<Text>().text = point.ToString();
+        pointBar.text = point.ToString();
         if (Time.time >= timer)
         {
             SceneManager.LoadScene("GameOver");
